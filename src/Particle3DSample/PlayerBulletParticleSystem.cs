@@ -7,8 +7,8 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 namespace Particle3DSample {
-    class ProjectileTrailParticleSystem : ParticleSystem {
-        public ProjectileTrailParticleSystem( Game game, ContentManager content ) : base( game, content ) { }
+    class PlayerBulletParticleSystem : ParticleSystem {
+        public PlayerBulletParticleSystem( Game game, ContentManager content ) : base( game, content ) { }
 
         protected override void InitializeSettings( ParticleSettings settings ) {
             settings.TextureName = "images//particles//smoke_blue_bright";
