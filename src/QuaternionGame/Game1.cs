@@ -1378,6 +1378,7 @@ namespace QuaternionGame
                 if (keyboard.IsKeyDown(Keys.M) && !keyWasRecentlyPressed_M && (altenaScreen.isVisible == false && dailaronScreen.isVisible == false && graskScreen.isVisible == false && kuulScreen.isVisible == false))
                 {
                     keyWasRecentlyPressed_M = true;
+                    galaxyMap.isVisible = !galaxyMap.isVisible;
                 }
                 if (keyboard.IsKeyUp(Keys.M) && keyWasRecentlyPressed_M && (altenaScreen.isVisible == false && dailaronScreen.isVisible == false && graskScreen.isVisible == false && kuulScreen.isVisible == false))
                 {
@@ -2890,9 +2891,13 @@ namespace QuaternionGame
         }
         public void generateLocalExplosion(Vector3 centerOfExplosion)
         {
+            for (int i = 0; i < 5; i++)
+                sparksInPlay.Add(new Spark(centerOfExplosion));
         }
         public void generateAsteroidExplosion(Vector3 centerOfExplosion)
         {
+            for (int i = 0; i < 20; i++)
+                asteroidExplosionParticles.AddParticle(centerOfExplosion, Vector3.Zero);
         }
 
         /// <summary>

@@ -802,6 +802,7 @@ namespace QuaternionGame
             if (newPowerUp == PowerUp.PowerUpType.BULLET_SPREAD)
             {
                 hasPowerUpBulletSpread = true;
+                shipModel = Game1.playerShipModel_PowerUpBulletSpread;
                 // Durations add up, so picking up a second spread while 5 s remain gives 20 s. The
                 // black hole has no timer and stays until fired or cleared.
                 PowerUpBulletSpreadDurationMS += 15000;
