@@ -1512,7 +1512,7 @@ namespace QuaternionGame
                         if (keyboard.IsKeyDown(Keys.S))
                         {
                             currentTutorialPopUp++;
-                            this.TutorialButtonClicked();
+                            tutorialButton.setAllButtonTextures(texTutorialPopUp4);
                         }
                     }
 
@@ -1523,7 +1523,7 @@ namespace QuaternionGame
                         if (Vector3.Distance(tutorialBeacon.getPosition(), playerShip.getPosition()) < 5)
                         {
                             currentTutorialPopUp++;
-                            this.TutorialButtonClicked();
+                            tutorialButton.setAllButtonTextures(texTutorialPopUp8);
                             asteroidsInPlay.Add(new Asteroid(asteroidModel_0, new Vector3(0, 0, 70), Vector3.Zero, 150, 3f, 40));
                         }
                     }
@@ -1799,7 +1799,7 @@ namespace QuaternionGame
                                 if (asteroidsInPlay.Count == 1)
                                 {
                                     currentTutorialPopUp++;
-                                    this.TutorialButtonClicked();
+                                    tutorialButton.setAllButtonTextures(texTutorialPopUp11);
                                     asteroidsInPlay.Add(new Asteroid(asteroidModel_0, new Vector3(0, 0, 0), Vector3.Zero, 150, 3f, 40));
                                 }
                             }
@@ -1842,7 +1842,7 @@ namespace QuaternionGame
                                 if (asteroidsInPlay.Count == 1)
                                 {
                                     currentTutorialPopUp++;
-                                    this.TutorialButtonClicked();
+                                    tutorialButton.setAllButtonTextures(texTutorialPopUp15);
                                 }
                             }
                             else

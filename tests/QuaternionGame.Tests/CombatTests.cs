@@ -14,9 +14,8 @@ namespace QuaternionGame.Tests
                 EnemyShip wasp = new WaspShip(Game1.mEnemyShip_Wasp);
                 wasp.setPosition(new Vector3(0, 0, 50));
                 Game1.enemyShipsInPlay.Add(wasp);
-                Game1.playerBulletsInPlay.Add(new Bullet(Game1.redBulletModel, wasp.getPosition(), Vector3.Zero, Vector3.Zero, Matrix.Identity, 1f));
 
-                game.Frames(1);
+                game.Shoot(wasp.getPosition());
                 Assert.Equal(5, Game1.sparksInPlay.Count);
 
                 game.Frames(100);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using QuaternionGame;
 using Xunit;
@@ -39,7 +40,10 @@ namespace QuaternionGame.Tests
 
         public static void Set(object owner, string name, object value)
         {
-            owner.GetType().GetField(name, Any).SetValue(owner, value);
+            Type type = owner.GetType();
+            while (type.GetField(name, Any) == null)
+                type = type.BaseType;
+            type.GetField(name, Any).SetValue(owner, value);
         }
 
         /// <summary>Runs the delegates a Button or ButtonNonComponent holds, as its click does.</summary>
@@ -59,6 +63,13 @@ namespace QuaternionGame.Tests
         public static void SetKeys(params Keys[] keys)
         {
             typeof(Keyboard).GetMethod("SetKeys", Any).Invoke(null, new object[] { new List<Keys>(keys) });
+        }
+
+        /// <summary>Puts a still player bullet at the point and runs a frame.</summary>
+        public void Shoot(Vector3 at)
+        {
+            Game1.playerBulletsInPlay.Add(new Bullet(Game1.redBulletModel, at, Vector3.Zero, Vector3.Zero, Matrix.Identity, 1f));
+            RunOneFrame();
         }
 
         public void PlayGame()
