@@ -94,6 +94,8 @@ namespace QuaternionGame
             speed = bulletSpeed;
             vPosition = new Vector3(vBulletPosition.X, vBulletPosition.Y, vBulletPosition.Z); // Was having issues with referencing.
             vVelocity = new Vector3(vBulletDirection.X * speed, vBulletDirection.Y * speed, vBulletDirection.Z * speed); // Was having issues with referencing.
+            if (!noVelocity)
+                vVelocity += vVelocityOfShooter;
             bulletModel = newBulletModel;
             damage = newDamage;
             collisionVolume = new BoundingSphere(vPosition, (float).375);

@@ -48,10 +48,10 @@ namespace QuaternionGame
                     Vector3 newDir3 = Vector3.Lerp(vVelocity, orientationOfBullet.Up, 0.5f);
                     Vector3 newDir4 = Vector3.Lerp(vVelocity, orientationOfBullet.Down, 0.5f);
 
-                    Matrix newOrientation1 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Up, 90);
-                    Matrix newOrientation2 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Up, -90);
-                    Matrix newOrientation3 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Forward, 90);
-                    Matrix newOrientation4 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Forward, -90);
+                    Matrix newOrientation1 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Up, MathHelper.ToRadians(90));
+                    Matrix newOrientation2 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Up, MathHelper.ToRadians(-90));
+                    Matrix newOrientation3 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Forward, MathHelper.ToRadians(90));
+                    Matrix newOrientation4 = orientationOfBullet * Matrix.CreateFromAxisAngle(orientationOfBullet.Forward, MathHelper.ToRadians(-90));
 
 
                     // Children get zero shooter velocity, so they inherit no extra speed from the

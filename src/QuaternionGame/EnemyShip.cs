@@ -206,10 +206,9 @@ namespace QuaternionGame
                         // towards it ends up well inside the ±100 bounds.
                         vDesiredNewLocation = new Vector3(Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81));;
                         vDirectionToInsidePlayArea = Vector3.Normalize(vDesiredNewLocation - vPosition); //Finds a new direction to face, which is inside the play-area.
-                        // Like the player angles, these are taken relative to vFront rather than
-                        // as absolute headings.
-                        requiredPitchToEnterPlayArea = ComputePitch(ref vFront, ref vDirectionToInsidePlayArea); //Computes the new pitch to face the new direction.
-                        requiredYawToEnterPlayArea = ComputeYaw(ref vFront, ref vDirectionToInsidePlayArea); //Computes the new yaw to face the new direction.
+                        // Absolute heading from the ship's position to the target.
+                        requiredPitchToEnterPlayArea = ComputePitch(ref vPosition, ref vDesiredNewLocation); //Computes the new pitch to face the new direction.
+                        requiredYawToEnterPlayArea = ComputeYaw(ref vPosition, ref vDesiredNewLocation); //Computes the new yaw to face the new direction.
                         canPickANewLocationIfOutOfBounds = false;
                     }
                     if (!isOutOfBounds() && !canPickANewLocationIfOutOfBounds)
@@ -233,8 +232,8 @@ namespace QuaternionGame
                         // and Z from -130 to -21, all inside isOutOfBoundsVictoryScreen's box.
                         vDesiredNewLocation = new Vector3(Game1.randomNumberGenerator.Next(-80, 30), Game1.randomNumberGenerator.Next(10, 40), Game1.randomNumberGenerator.Next(-130, -20));
                         vDirectionToInsidePlayArea = Vector3.Normalize(vDesiredNewLocation - vPosition); //Finds a new direction to face, which is inside the play-area.
-                        requiredPitchToEnterPlayArea = ComputePitch(ref vFront, ref vDirectionToInsidePlayArea); //Computes the new pitch to face the new direction.
-                        requiredYawToEnterPlayArea = ComputeYaw(ref vFront, ref vDirectionToInsidePlayArea); //Computes the new yaw to face the new direction.
+                        requiredPitchToEnterPlayArea = ComputePitch(ref vPosition, ref vDesiredNewLocation); //Computes the new pitch to face the new direction.
+                        requiredYawToEnterPlayArea = ComputeYaw(ref vPosition, ref vDesiredNewLocation); //Computes the new yaw to face the new direction.
                         canPickANewLocationIfOutOfBounds = false;
                     }
                     if (!isOutOfBoundsVictoryScreen() && !canPickANewLocationIfOutOfBounds)
@@ -400,7 +399,7 @@ namespace QuaternionGame
         {
             Game1.laserSound.Play();
             // The bullet is aimed at where the player is predicted to be, not where they are, and
-            // inherits this ship's velocity. The next fire delay is drawn again after each shot.
+            // does not inherit this ship's velocity. The next fire delay is drawn again after each shot.
             Game1.enemyBulletsInPlay.Add(new Bullet(Game1.greenBulletModel, vPosition, leadTarget(Game1.playerShip.getPosition(), Game1.playerShip.getVelocity(), vPosition, bulletSpeed), vVelocity, mShipRotation, bulletSpeed, true, 10));
             timeSinceLastFired = 0;
             fireRateMs = Game1.randomNumberGenerator.Next(fireRateMin, fireRateMax + 1);

@@ -62,9 +62,8 @@ namespace QuaternionGame
 
         public void setPosition(Vector3 newPosition)
         {
-            // The collision sphere keeps its old center until the next Update, so hasCollidedWith
-            // called before then tests the old position.
             vPosition = newPosition;
+            collisionVolume.Center = vPosition;
         }
 
         public void setVelocity(Vector3 newVelocity)

@@ -83,11 +83,10 @@ namespace QuaternionGame {
         }
 
         public void Update( GameTime gameTime ) {
-            // Velocity is reversed but position is never advanced here, so the flip only matters
-            // if something else moves vPosition; while outside it flips every frame.
             if ( isOutOfBounds() ) {
                 vVelocity *= -1;
             }
+            vPosition += vVelocity * speed;
             collisionVolume.Center = vPosition;
             // Yaw and roll spin at 0.03 radians per frame with no wrapping, so they grow without
             // bound; pitch stays at its random start.

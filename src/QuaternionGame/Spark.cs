@@ -107,10 +107,10 @@ namespace QuaternionGame
         {
             speed = newSparkSpeed;       
             vPosition = new Vector3(vSparkPosition.X, vSparkPosition.Y, vSparkPosition.Z);
-            vVelocity = new Vector3(vSparkDirection.X * speed, vSparkDirection.Y * speed, vSparkDirection.Z * speed);
+            vVelocity = new Vector3(vSparkDirection.X, vSparkDirection.Y, vSparkDirection.Z);
             sparkModel = newSparkModel;
-            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
             drawingScale = Game1.randomNumberGenerator.Next(1, 4);
+            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
 
         }
 

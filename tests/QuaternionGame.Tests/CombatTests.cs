@@ -65,6 +65,23 @@ namespace QuaternionGame.Tests
         }
 
         [Fact]
+        public void AnEnemyOutOfBoundsAimsAtItsPointInside()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.PlayGame();
+                EnemyShip drone = new EnemyShip(Game1.mEnemyShip_Drone);
+                drone.setPosition(new Vector3(150, 0, 0));
+                Game1.enemyShipsInPlay.Add(drone);
+                game.Frames(1);
+
+                Vector3 target = (Vector3)TestGame.Get(drone, "vDesiredNewLocation");
+                Quaternion aim = Quaternion.CreateFromYawPitchRoll((float)TestGame.Get(drone, "requiredYawToEnterPlayArea"), (float)TestGame.Get(drone, "requiredPitchToEnterPlayArea"), 0);
+                Assert.True(Vector3.Dot(Vector3.Transform(Vector3.Forward, aim), Vector3.Normalize(target - new Vector3(150, 0, 0))) > 0.999f);
+            }
+        }
+
+        [Fact]
         public void ABlinkerThatBlinksLetsTheBulletPass()
         {
             using (TestGame game = new TestGame())

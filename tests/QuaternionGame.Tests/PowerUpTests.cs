@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -19,6 +20,37 @@ namespace QuaternionGame.Tests
                 TestGame.Set(Game1.playerShip, "PowerUpBulletSpreadDurationMS", 1);
                 game.Frames(1);
                 Assert.Same(Game1.playerShipModel, TestGame.Get(Game1.playerShip, "shipModel"));
+            }
+        }
+
+        [Fact]
+        public void ADroppedPowerUpDrifts()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.PlayGame();
+                PowerUp heal = new PowerUp(Game1.mPowerUp_Heal, new Vector3(0, 0, -50), PowerUp.PowerUpType.HEAL);
+                Game1.powerUpsInPlay.Add(heal);
+                game.Frames(10);
+                Assert.NotEqual(new Vector3(0, 0, -50), TestGame.Get(heal, "vPosition"));
+            }
+        }
+
+        [Fact]
+        public void ASplittingBulletSplitsIntoFourAQuarterTurnApart()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.PlayGame();
+                Game1.playerShip.AddPowerUp(PowerUp.PowerUpType.SPLITTING_BULLETS);
+                game.Frames(1, Keys.Space);
+                Matrix parent = (Matrix)TestGame.Get(Game1.playerBulletsInPlay.OfType<Bullet_Splitting>().Single(), "orientationOfBullet");
+
+                game.Frames(70);
+                Bullet_Splitting[] children = Game1.playerBulletsInPlay.OfType<Bullet_Splitting>().ToArray();
+                Assert.Equal(4, children.Length);
+                foreach (Bullet_Splitting child in children)
+                    Assert.Equal(0f, Vector3.Dot(((Matrix)TestGame.Get(child, "orientationOfBullet")).Right, parent.Right), 3);
             }
         }
 
