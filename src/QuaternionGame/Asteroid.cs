@@ -92,9 +92,9 @@ namespace QuaternionGame
             float zVel = (float)Game1.randomNumberGenerator.NextDouble();
 
             // Next(0, 2) returns 0 or 1, so each axis flips sign half the time.
-            int flip3 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip2 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip = Game1.randomNumberGenerator.Next(0, 2);
+            int flipX = Game1.randomNumberGenerator.Next(0, 2);
+            int flipY = Game1.randomNumberGenerator.Next(0, 2);
+            int flipZ = Game1.randomNumberGenerator.Next(0, 2);
 
             yawRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
             pitchRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
@@ -104,13 +104,13 @@ namespace QuaternionGame
             mRotationMatrix = Matrix.CreateFromQuaternion(qYawPitchRoll);
 
             // Depending on the random flip it'll flip the sign of velocities
-            if (flip3 == 0)
+            if (flipX == 0)
                 xVel *= -1;
 
-            if (flip2 == 0)
+            if (flipY == 0)
                 yVel *= -1;
 
-            if (flip == 0)
+            if (flipZ == 0)
                 zVel *= -1;
 
             vVelocity = new Vector3(xVel, yVel, zVel);
@@ -139,9 +139,9 @@ namespace QuaternionGame
             float yVel = (float)Game1.randomNumberGenerator.NextDouble();
             float zVel = (float)Game1.randomNumberGenerator.NextDouble();
 
-            int flip3 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip2 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip = Game1.randomNumberGenerator.Next(0, 2);
+            int flipX = Game1.randomNumberGenerator.Next(0, 2);
+            int flipY = Game1.randomNumberGenerator.Next(0, 2);
+            int flipZ = Game1.randomNumberGenerator.Next(0, 2);
 
             yawRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
             pitchRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
@@ -151,13 +151,13 @@ namespace QuaternionGame
             mRotationMatrix = Matrix.CreateFromQuaternion(qYawPitchRoll);
 
             // Depending on the random flip it'll flip the sign of velocities
-            if (flip3 == 0)
+            if (flipX == 0)
                 xVel *= -1;
 
-            if (flip2 == 0)
+            if (flipY == 0)
                 yVel *= -1;
 
-            if (flip == 0)
+            if (flipZ == 0)
                 zVel *= -1;
 
             vVelocity = new Vector3(xVel, yVel, zVel);
@@ -190,9 +190,9 @@ namespace QuaternionGame
             float yVel = (float)Game1.randomNumberGenerator.NextDouble();
             float zVel = (float)Game1.randomNumberGenerator.NextDouble();
 
-            int flip3 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip2 = Game1.randomNumberGenerator.Next(0, 2);
-            int flip = Game1.randomNumberGenerator.Next(0, 2);
+            int flipX = Game1.randomNumberGenerator.Next(0, 2);
+            int flipY = Game1.randomNumberGenerator.Next(0, 2);
+            int flipZ = Game1.randomNumberGenerator.Next(0, 2);
 
             yawRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
             pitchRadians = MathHelper.ToRadians(Game1.randomNumberGenerator.Next(0, 361));
@@ -202,13 +202,13 @@ namespace QuaternionGame
             mRotationMatrix = Matrix.CreateFromQuaternion(qYawPitchRoll);
 
             // Depending on the random flip it'll flip the sign of velocities
-            if (flip3 == 0)
+            if (flipX == 0)
                 xVel *= -1;
 
-            if (flip2 == 0)
+            if (flipY == 0)
                 yVel *= -1;
 
-            if (flip == 0)
+            if (flipZ == 0)
                 zVel *= -1;
 
             vVelocity = new Vector3(xVel, yVel, zVel);

@@ -79,55 +79,55 @@ namespace QuaternionGame {
                         // One lead direction is shared by the whole volley; the outer columns are
                         // nudged 0.01 along the ship's right or left and renormalised to fan
                         // slightly.
-                        Vector3 targetVelocity = leadTarget( Game1.playerShip.getPosition(), Game1.playerShip.getVelocity(), vPosition, bulletSpeed );
+                        Vector3 leadDirection = leadTarget( Game1.playerShip.getPosition(), Game1.playerShip.getVelocity(), vPosition, bulletSpeed );
 
                         // Fifteen bullets in a grid of three rows (centre, top, bottom) by five
                         // columns (two each side of the middle); their start points are offset
                         // along the ship axes.
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vRight,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vLeft,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vRight * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vLeft * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vTop,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vTop + vRight,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vTop + vLeft,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vTop + vRight * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vTop + vLeft * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vBottom,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vBottom + vRight,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vBottom + vLeft,
-                                                             targetVelocity, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             leadDirection, vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vBottom + vRight * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vRight * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         Game1.enemyBulletsInPlay.Add( new Bullet( Game1.blueBulletModel, vPosition + vBottom + vLeft * 2,
-                                                             Vector3.Normalize( targetVelocity + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
+                                                             Vector3.Normalize( leadDirection + ( vLeft * ( 0.01f ) ) ), vVelocity, mShipRotation, bulletSpeed, true, 10 ) );
 
                         timeSinceLastFired = 0;
                         fireRateMs = Game1.randomNumberGenerator.Next( fireRateMin, fireRateMax + 1 );

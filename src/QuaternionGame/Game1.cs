@@ -746,14 +746,14 @@ namespace QuaternionGame
 
             // Objectives text is right-aligned by measuring a sample string that is as wide as the
             // longest expected line.
-            float tempTimerPositionWidth = (windowWidth - myFont.MeasureString("Current Mission Objectives 999").X);
-            float tempTimerPositionHeight = (windowHeight / 2) - (2 * myFont.MeasureString("WWW").Y);
+            float textColumnPositionWidth = (windowWidth - myFont.MeasureString("Current Mission Objectives 999").X);
+            float objectivesPositionHeight = (windowHeight / 2) - (2 * myFont.MeasureString("WWW").Y);
             textHeight = myFont.MeasureString("WWW").Y;
 
-            float tempTimerPositionHeight2 = windowHeight - (5 * myFont.MeasureString("WWW").Y);
+            float timerPositionHeight = windowHeight - (5 * myFont.MeasureString("WWW").Y);
 
-            vObjectivesStringPosition = new Vector2(tempTimerPositionWidth, tempTimerPositionHeight);
-            vTimerStringPosition = new Vector2(tempTimerPositionWidth, tempTimerPositionHeight2);
+            vObjectivesStringPosition = new Vector2(textColumnPositionWidth, objectivesPositionHeight);
+            vTimerStringPosition = new Vector2(textColumnPositionWidth, timerPositionHeight);
 
             vPowerUpTextLocation = new Vector2((windowWidth - texHeal.Width) / 2f, (windowHeight) * (1 / 3f));
             vLockOnTextLocation = new Vector2((windowWidth - texHeal.Width) / 2f, (windowHeight) * (0.8f));
@@ -1534,9 +1534,9 @@ namespace QuaternionGame
                         // above the ship. Later frames wait for it to aggro.
                         if (!isShipInTutorialLevel)
                         {
-                            EnemyShip tempShip =  new EnemyShip(mEnemyShip_Drone);
-                            tempShip.setPosition(playerShip.getPosition() + (playerShip.getFrontVector() * 60) + (playerShip.getTopVector() * 20));
-                            enemyShipsInPlay.Add(tempShip);
+                            EnemyShip tutorialDrone = new EnemyShip(mEnemyShip_Drone);
+                            tutorialDrone.setPosition(playerShip.getPosition() + (playerShip.getFrontVector() * 60) + (playerShip.getTopVector() * 20));
+                            enemyShipsInPlay.Add(tutorialDrone);
                             isShipInTutorialLevel = true;
                         }
                         else if (isShipInTutorialLevel)
@@ -2431,8 +2431,8 @@ namespace QuaternionGame
                 {
                     // Projects a point 100 units ahead of the ship, plus one frame of velocity, to
                     // screen space to place the crosshair.
-                    Vector3 v = graphics.GraphicsDevice.Viewport.Project((playerShip.getPosition() + (playerShip.getVelocity()) + (playerShip.getFrontVector() * 100)), projectionMatrix, viewMatrix, Matrix.Identity);
-                    spriteBatch.Draw(texCrosshair, new Vector2(v.X - (texCrosshair.Width / 2f), v.Y - (texCrosshair.Height / 2f)), Color.White);
+                    Vector3 vCrosshairScreenPosition = graphics.GraphicsDevice.Viewport.Project((playerShip.getPosition() + (playerShip.getVelocity()) + (playerShip.getFrontVector() * 100)), projectionMatrix, viewMatrix, Matrix.Identity);
+                    spriteBatch.Draw(texCrosshair, new Vector2(vCrosshairScreenPosition.X - (texCrosshair.Width / 2f), vCrosshairScreenPosition.Y - (texCrosshair.Height / 2f)), Color.White);
                 }
 
          

@@ -27,10 +27,10 @@ namespace QuaternionGame
         private Vector2 vPosition;
         public bool isVisible;
 
-        public InteractiveScreen(Texture2D newGalaxyTexture, Vector2 newPosition)
+        public InteractiveScreen(Texture2D newBackgroundTexture, Vector2 newPosition)
         {
             listOfClickableAreas = new List<ButtonNonComponent>();
-            texBackground = newGalaxyTexture;
+            texBackground = newBackgroundTexture;
             vPosition = newPosition;
             isVisible = false;
         }

@@ -52,10 +52,10 @@ namespace QuaternionGame {
             : this( newModel, newPosition ) {
             // Angles are taken between the front vector and the offset to the target, not between
             // two positions.
-            Vector3 v3ToPlayer = desiredFacingLocation - vPosition;
+            Vector3 v3ToTarget = desiredFacingLocation - vPosition;
 
-            pitchRadians = ComputePitch( ref vFront, ref v3ToPlayer );
-            yawRadians = ComputeYaw( ref vFront, ref v3ToPlayer );
+            pitchRadians = ComputePitch( ref vFront, ref v3ToTarget );
+            yawRadians = ComputeYaw( ref vFront, ref v3ToTarget );
 
             qYawPitchRoll = Quaternion.CreateFromYawPitchRoll( yawRadians, pitchRadians, rollRadians );
 

@@ -10,6 +10,6 @@ namespace QuaternionGame {
     /// Adds nothing to InteractiveScreen; it exists only as a distinct type.
     /// </summary>
     public class PlanetScreen : InteractiveScreen {
-        public PlanetScreen( Texture2D newGalaxyTexture, Vector2 newPosition ) : base( newGalaxyTexture, newPosition ) { }
+        public PlanetScreen( Texture2D newBackgroundTexture, Vector2 newPosition ) : base( newBackgroundTexture, newPosition ) { }
     }
 }

@@ -58,11 +58,11 @@ namespace QuaternionGame {
 
             // Next( 0, 2 ) yields 0 or 1, giving each axis a fifty-fifty chance of a negative
             // direction.
-            int sign = Game1.randomNumberGenerator.Next( 0, 2 );
+            int signX = Game1.randomNumberGenerator.Next( 0, 2 );
             int signY = Game1.randomNumberGenerator.Next( 0, 2 );
             int signZ = Game1.randomNumberGenerator.Next( 0, 2 );
 
-            if ( sign == 0 ) {
+            if ( signX == 0 ) {
                 floatSpeedX *= ( -1.0f );
             }
             if ( signY == 0 ) {
