@@ -199,8 +199,7 @@ namespace QuaternionGame
         /// </summary>
         protected Vector3 getDirectionToTarget(Vector3 target, Vector3 source)
         {
-            Vector3 result = Vector3.Normalize(target - source);
-            return result;
+            return Vector3.Normalize(target - source);
         }
     }
 }

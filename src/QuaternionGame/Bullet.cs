@@ -56,7 +56,7 @@ namespace QuaternionGame
             damage = newDamage;
             // The radius is fixed at 0.375 and does not follow bulletSize, so larger drawn bullets
             // keep the same hit sphere.
-            collisionVolume = new BoundingSphere(vPosition, (float).375);
+            collisionVolume = new BoundingSphere(vPosition, .375f);
             orientationOfBullet = startingOrientation;
 
             wasShotByPlayer = true;
@@ -78,7 +78,7 @@ namespace QuaternionGame
             bulletModel = newBulletModel;
             damage = newDamage;
             timeToLiveMs = newTimeToLiveMs;
-            collisionVolume = new BoundingSphere(vPosition, (float).375);
+            collisionVolume = new BoundingSphere(vPosition, .375f);
             orientationOfBullet = startingOrientation;
         }
 
@@ -98,7 +98,7 @@ namespace QuaternionGame
                 vVelocity += vVelocityOfShooter;
             bulletModel = newBulletModel;
             damage = newDamage;
-            collisionVolume = new BoundingSphere(vPosition, (float).375);
+            collisionVolume = new BoundingSphere(vPosition, .375f);
             orientationOfBullet = startingOrientation;
         }
 

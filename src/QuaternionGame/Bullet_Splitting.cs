@@ -68,8 +68,6 @@ namespace QuaternionGame
                 }
                 timeSinceLastSplitMs = 0;
                 Game1.playerBulletsToDelete.Add(this);
-
-                timeSinceLastSplitMs = 0;
             }
         }
 

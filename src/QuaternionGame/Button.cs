@@ -44,7 +44,7 @@ namespace QuaternionGame
         public Button(Game1 gameInit, Texture2D texNorm, Texture2D texOver, 
             Texture2D texPress, Texture2D texPressButNotOver, 
             Vector2 vLoc, string sName = "")
-            : base((Game)gameInit)
+            : base(gameInit)
         {
             texButtonNorm = texNorm;
             texButtonOver = texOver;

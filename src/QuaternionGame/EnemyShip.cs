@@ -204,7 +204,7 @@ namespace QuaternionGame
                     {
                         // The target comes from the inner -80 to 80 cube, so a ship steering
                         // towards it ends up well inside the ±100 bounds.
-                        vDesiredNewLocation = new Vector3(Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81));;
+                        vDesiredNewLocation = new Vector3(Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81), Game1.randomNumberGenerator.Next(-80, 81));
                         vDirectionToInsidePlayArea = Vector3.Normalize(vDesiredNewLocation - vPosition); //Finds a new direction to face, which is inside the play-area.
                         // Absolute heading from the ship's position to the target.
                         requiredPitchToEnterPlayArea = ComputePitch(ref vPosition, ref vDesiredNewLocation); //Computes the new pitch to face the new direction.

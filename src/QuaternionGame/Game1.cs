@@ -1200,8 +1200,7 @@ namespace QuaternionGame
             enemyShipsInMenu.Add(new EnemyShip(mEnemyShip_Drone));
             enemyShipsInMenu.Add(new EnemyShip(mEnemyShip_Drone));
             enemyShipsInMenu.Add(new EnemyShip(mEnemyShip_Drone));
-            // The cast is an upcast to EnemyShip, so PulsarShip must derive from it.
-            enemyShipsInMenu.Add((EnemyShip)new PulsarShip(mEnemyShip_Pulsar, new Vector3(100, 100, -150)));
+            enemyShipsInMenu.Add(new PulsarShip(mEnemyShip_Pulsar, new Vector3(100, 100, -150)));
 
             placeableObjectsInMenu.Add(new PlaceableObject(mMars, new Vector3(-200, 0, -300), false, false, true, .001f));
 
@@ -1259,9 +1258,9 @@ namespace QuaternionGame
             enemyShipsInDefeatScreen.Add(new EnemyShip(mEnemyShip_Drone));
             enemyShipsInDefeatScreen.Add(new EnemyShip(mEnemyShip_Drone));
             enemyShipsInDefeatScreen.Add(new EnemyShip(mEnemyShip_Drone));
-            enemyShipsInDefeatScreen.Add((EnemyShip)new PulsarShip(mEnemyShip_Pulsar, new Vector3(100, 100, -150)));
-            enemyShipsInDefeatScreen.Add((EnemyShip)new PulsarShip(mEnemyShip_Pulsar, new Vector3(60, 0, -150)));
-            enemyShipsInDefeatScreen.Add((EnemyShip)new PulsarShip(mEnemyShip_Pulsar, new Vector3(-100, 100, -150)));
+            enemyShipsInDefeatScreen.Add(new PulsarShip(mEnemyShip_Pulsar, new Vector3(100, 100, -150)));
+            enemyShipsInDefeatScreen.Add(new PulsarShip(mEnemyShip_Pulsar, new Vector3(60, 0, -150)));
+            enemyShipsInDefeatScreen.Add(new PulsarShip(mEnemyShip_Pulsar, new Vector3(-100, 100, -150)));
 
             placeableObjectsInDefeatScreen.Add(new PlaceableObject(mEnemyShip_Behemoth, new Vector3(0, 100, -150), Vector3.Zero, false, false, true, .001f));
             placeableObjectsInDefeatScreen.Add(new PlaceableObject(mMars, new Vector3(-200, 0, -300), false, false, true, .001f));
@@ -2934,13 +2933,13 @@ namespace QuaternionGame
 
         public static void updateHealthbar()
         {
-            // Scales only the width. For example, 75 of 100 health gives X = 0.75. The float casts
-            // prevent integer division to 0.
-            vHealthbarScale.X = ((float)playerShip.getHealth() / (float)playerShip.getMaxHealth());
+            // Scales only the width. For example, 75 of 100 health gives X = 0.75. The float cast
+            // prevents integer division to 0.
+            vHealthbarScale.X = ((float)playerShip.getHealth() / playerShip.getMaxHealth());
         }
         public static void updateEnemyHealthbar(Ship s)
         {
-            vEnemyHealthbarScale.X = ((float)s.getHealth() / (float)s.getMaxHealth());
+            vEnemyHealthbarScale.X = ((float)s.getHealth() / s.getMaxHealth());
         }
 
         /// <summary>

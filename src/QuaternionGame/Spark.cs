@@ -172,7 +172,7 @@ namespace QuaternionGame
 
             // Speed scales with lifeSpanMs / timeElapsed, so sparks start fast and slow down. At
             // 150 ms the factor is 10, and at 1500 ms it is 1.
-            vPosition += vVelocity * speed * ((float)lifeSpanMs / (float)timeElapsed);
+            vPosition += vVelocity * speed * ((float)lifeSpanMs / timeElapsed);
             collisionVolume.Center = vPosition;
         }
 
