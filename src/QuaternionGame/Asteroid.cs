@@ -70,7 +70,7 @@ namespace QuaternionGame
 
             // Radius is modelSizeIn3DSMax * 0.025 * scale. The defaults give 150 * 0.025 * 1 =
             // 3.75.
-            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * 0.025f * scale);
+            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * scale);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace QuaternionGame
 
             vVelocity = new Vector3(xVel, yVel, zVel);
 
-            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * 0.025f * scale);
+            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * scale);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace QuaternionGame
 
             vVelocity = new Vector3(xVel, yVel, zVel);
 
-            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * 0.025f * scale);
+            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * scale);
         }
 
         /* Creates an asteroid at a random position around < 100, 100, 100 > that's not within 15.0F of the player using a random model
@@ -213,7 +213,7 @@ namespace QuaternionGame
 
             vVelocity = new Vector3(xVel, yVel, zVel);
 
-            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * 0.025f * scale);
+            collisionVolume = new BoundingSphere(vPosition, modelSizeIn3DSMax * Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * scale);
         }
 
         

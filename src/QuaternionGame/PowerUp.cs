@@ -76,7 +76,7 @@ namespace QuaternionGame {
             vVelocity = new Vector3( floatSpeedX, floatSpeedY, floatSpeedZ );
 
             // Assigning the collision radius of the power up
-            collisionVolume = new BoundingSphere( vPosition, ( modelSizeIn3DSMax * 0.025f * scale ) * 4 );
+            collisionVolume = new BoundingSphere( vPosition, ( modelSizeIn3DSMax * Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * scale ) * 4 );
 
             //assign power up type
             powerUpType = newPowerUpType;

@@ -66,7 +66,7 @@ namespace QuaternionGame
             drawingScale = Game1.randomNumberGenerator.Next(0, 4);
 
             // The radius is 0.0125 times the scale, so a scale of 2 gives 0.025.
-            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
+            collisionVolume = new BoundingSphere(vPosition, (Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * 0.5f) * drawingScale);
 
 
         }
@@ -99,7 +99,7 @@ namespace QuaternionGame
             // The upper bound is exclusive, so the defaults give scales 4 to 7.
             drawingScale = Game1.randomNumberGenerator.Next(minSize, maxSize);
 
-            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
+            collisionVolume = new BoundingSphere(vPosition, (Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * 0.5f) * drawingScale);
         
         }
 
@@ -110,7 +110,7 @@ namespace QuaternionGame
             vVelocity = new Vector3(vSparkDirection.X, vSparkDirection.Y, vSparkDirection.Z);
             sparkModel = newSparkModel;
             drawingScale = Game1.randomNumberGenerator.Next(1, 4);
-            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
+            collisionVolume = new BoundingSphere(vPosition, (Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * 0.5f) * drawingScale);
 
         }
 
@@ -155,7 +155,7 @@ namespace QuaternionGame
 
             drawingScale = Game1.randomNumberGenerator.Next(0, 4);
 
-            collisionVolume = new BoundingSphere(vPosition, (.025f * 0.5f) * drawingScale);
+            collisionVolume = new BoundingSphere(vPosition, (Game1.CONVERT_3DSMAX2011_UNITS_TO_XNA * 0.5f) * drawingScale);
         }
 
         public void Update(GameTime gameTime)
